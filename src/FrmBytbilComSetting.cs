@@ -126,11 +126,13 @@ namespace Obsalin
                 Session.Cfg.FilterUrls = FilterUrls.Text;
 
                 // LastUpdate
-                Session.LastUpdate = DateTime.Now;
+                Session.LastUpdate = DateTime.UtcNow;
             }
             catch (Exception ex)
             {
                 App.Debug($"{step:000} {ex.Message}", "kkdooke");
+                DialogResult = DialogResult.None;
+                MessageBox.Show(this, ex.Message, Text);
             }
         }
         

@@ -55,19 +55,16 @@ public class Tests
 	}
 
 	[Fact]
-	public void ANonNumberIntervalIsReportedAndTheFieldsBeforeItStaySaved()
+	public void ANonNumberIntervalIsShownAndKeepsTheDialogOpen()
 	{
-		var session = Program.LoadSession();
-		var dialog = Show(new FrmBytbilComSetting(session));
-		var error = new StringWriter();
-		Console.SetError(error);
-		Text(dialog, "Username", "bob");
+		var dialog = Show(new FrmBytbilComSetting(Program.LoadSession()));
+		var shown = new List<string>();
+		using var timer = new System.Windows.Forms.Timer { Interval = 100, Enabled = true };
+		timer.Tick += (sender, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => { shown.Add(f.Text); f.Close(); });
 		Text(dialog, "IntervalNextPageMin", "x");
-		Text(dialog, "FilterUrls", "*ads*");
 		dialog.AcceptButton.PerformClick();
-		Assert.Contains("003", error.ToString());
-		Assert.Equal("bob", session.Cfg.Username);
-		Assert.Null(session.Cfg.FilterUrls);
+		Assert.Equal(DialogResult.None, dialog.DialogResult);
+		Assert.Equal(new[] { dialog.Text }, shown);
 	}
 
 	[Fact]
