@@ -116,8 +116,8 @@ namespace Obsalin
 		{
 			if (!string.IsNullOrEmpty(Session.Cfg.FilterUrls))
 			{
-				var splitChar = Session.Cfg.FilterUrls.Split(new[] { "^^" }, StringSplitOptions.None);
-				Browser.InitFilterUrl(splitChar, CoreWebView2WebResourceContext.All);
+				var urls = Session.Cfg.FilterUrls.Split(new[] { "^^" }, StringSplitOptions.None);
+				Browser.InitFilterUrl(urls, CoreWebView2WebResourceContext.All);
 			}		
 		}
 

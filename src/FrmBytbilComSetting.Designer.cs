@@ -8,8 +8,8 @@ partial class FrmBytbilComSetting
 {
     private void InitializeComponent()
     {
-        Tab1 = new UITabControl { Dock = DockStyle.Fill };
-        Tab1.TabPages.AddRange(new[] { TabOptions = new TabPage(), TabFilters = new TabPage() });
+        Tabs = new UITabControl { Dock = DockStyle.Fill };
+        Tabs.TabPages.AddRange(new[] { TabOptions = new TabPage(), TabFilters = new TabPage() });
 
         void Put(Control control, int x, int y, int width, string text = null, Control page = null)
         {
@@ -40,16 +40,16 @@ partial class FrmBytbilComSetting
         Put(FilterPhoneInitial = new UITextBox(), 120, 178, 200);
         Put(FilterPhoneInitialInfo = new UILabel(), 20, 205, 480);
         Put(LblInterval = new UILabel(), 10, 238, 300);
-        Row(265, LblIntervalList = new UILabel(), IntervalListMin = new UITextBox(), uiLabel11 = new UILabel(), IntervalListMax = new UITextBox(), LblSecond1 = new UILabel());
-        Row(292, LblIntervalNextPage = new UILabel(), IntervalNextPageMin = new UITextBox(), uiLabel7 = new UILabel(), IntervalNextPageMax = new UITextBox(), LblSecond2 = new UILabel());
-        Row(319, LblIntervalDetail = new UILabel(), IntervalDetailMin = new UITextBox(), uiLabel1 = new UILabel(), IntervalDetailMax = new UITextBox(), LblSecond3 = new UILabel());
+        Row(265, LblIntervalList = new UILabel(), IntervalListMin = new UITextBox(), LblDash1 = new UILabel(), IntervalListMax = new UITextBox(), LblSecond1 = new UILabel());
+        Row(292, LblIntervalNextPage = new UILabel(), IntervalNextPageMin = new UITextBox(), LblDash2 = new UILabel(), IntervalNextPageMax = new UITextBox(), LblSecond2 = new UILabel());
+        Row(319, LblIntervalDetail = new UILabel(), IntervalDetailMin = new UITextBox(), LblDash3 = new UILabel(), IntervalDetailMax = new UITextBox(), LblSecond3 = new UILabel());
         Put(BtnReset = new UISymbolButton(), 20, 356, 130);
         Put(LblFilterUrls = new UILabel(), 10, 10, 480, null, TabFilters);
         Put(FilterUrls = new UITextBox { Multiline = true }, 10, 37, 490, null, TabFilters);
         FilterUrls.Height = 330;
 
-        Controls.Add(Tab1);
-        Tab1.BringToFront();
+        Controls.Add(Tabs);
+        Tabs.BringToFront();
         ClientSize = new Size(530, 450);
 
         Load += FrmBytbilComSetting_Load;

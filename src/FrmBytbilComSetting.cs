@@ -9,9 +9,9 @@ namespace Obsalin
     public partial class FrmBytbilComSetting : UIEditForm
     {
         private AppSession Session;
-        private bool SdhInit = false;
+        private bool IsInitialized = false;
         private IContainer components = null;
-        private UITabControl Tab1;
+        private UITabControl Tabs;
         private TabPage TabOptions;
         private TabPage TabFilters;
         private UITextBox FilterUrls;
@@ -19,14 +19,14 @@ namespace Obsalin
         private UILabel LblSecond1;
         private UITextBox IntervalListMin;
         private UILabel LblIntervalList;
-        private UILabel uiLabel11;
+        private UILabel LblDash1;
         private UITextBox IntervalListMax;
-        private UILabel uiLabel7;
+        private UILabel LblDash2;
         private UITextBox IntervalNextPageMax;
         private UILabel LblSecond2;
         private UITextBox IntervalNextPageMin;
         private UILabel LblIntervalNextPage;
-        private UILabel uiLabel1;
+        private UILabel LblDash3;
         private UITextBox IntervalDetailMax;
         private UILabel LblSecond3;
         private UITextBox IntervalDetailMin;
@@ -61,13 +61,13 @@ namespace Obsalin
         {
             Session.Cfg.PhoneFormat = PhoneFormat.Text;
 
-            if (SdhInit) SetFilterPhoneInitial();
+            if (IsInitialized) SetFilterPhoneInitial();
         }
 
         private void FrmBytbilComSetting_Load(object sender, EventArgs e)
         {
             SetCfg(Session.Cfg);
-            SdhInit = true;
+            IsInitialized = true;
             SetFilterPhoneInitial();
         }
 
@@ -138,7 +138,7 @@ namespace Obsalin
         
         private void FilterPhoneInitial_TextChanged(object sender, EventArgs e)
         {
-            if (SdhInit) SetFilterPhoneInitial();
+            if (IsInitialized) SetFilterPhoneInitial();
         }
 
         public void SetCfg(AppSettings cfg)
