@@ -73,8 +73,7 @@ namespace Obsalin
 
         private void BtnReset_Click(object sender, EventArgs e)
         {
-            var defaults = new AppSettings();
-            SetCfg(defaults);
+            SetCfg(new AppSettings());
         }
 
         private void IsSaveOnlyHasPhone_CheckedChanged(object sender, EventArgs e)
@@ -195,7 +194,6 @@ namespace Obsalin
 
             var items = new List<String>();
             Int32 index;
-            var initial = String.Empty;
 
             try
             {
@@ -214,8 +212,7 @@ namespace Obsalin
 
                         while (index < initials.Length)
                         {
-                            initial = initials[index];
-                            items.Add(prefix + initial + "̛̛");
+                            items.Add(prefix + initials[index] + "̛̛");
                             index += 1;
                         }
 
