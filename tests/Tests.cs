@@ -22,6 +22,14 @@ public class Tests
 		return form;
 	}
 
+	// Polls for modal forms (dialogs, message boxes) and hands each to the action.
+	static System.Windows.Forms.Timer OnModal(Action<Form> action)
+	{
+		var timer = new System.Windows.Forms.Timer { Interval = 100, Enabled = true };
+		timer.Tick += (sender, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(action);
+		return timer;
+	}
+
 	static FrmBytbilCom Stopped(params string[] pages)
 	{
 		var session = new AppSession("t", "t", new AppSettings { IsSaveOnlyHasPhone = true, IntervalDetailMin = 1, IntervalDetailMax = 1, FilterUrls = "*blocked*" }) { LastProcess = "STOP" };
@@ -34,18 +42,14 @@ public class Tests
 	public void OkStoresTheFieldsAndTheMainWindowSavesThem()
 	{
 		var main = Show(new FrmBytbilCom(Program.LoadSession()));
-		using var timer = new System.Windows.Forms.Timer { Interval = 100, Enabled = true };
-		timer.Tick += (sender, e) =>
+		using var timer = OnModal(form =>
 		{
-			foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-			{
-				if (form is not FrmBytbilComSetting) { form.Close(); continue; }
-				Text(form, "Password", "s3cret");
-				Text(form, "IntervalDetailMin", "0");
-				Text(form, "FilterUrls", "*ads*\t");
-				form.AcceptButton.PerformClick();
-			}
-		};
+			if (form is not FrmBytbilComSetting) { form.Close(); return; }
+			Text(form, "Password", "s3cret");
+			Text(form, "IntervalDetailMin", "0");
+			Text(form, "FilterUrls", "*ads*\t");
+			form.AcceptButton.PerformClick();
+		});
 		Get<Button>(main, "BtnOtherOptions").PerformClick();
 		var saved = Program.LoadSession().Cfg;
 		Assert.NotEqual("s3cret", saved.Password);
@@ -59,8 +63,7 @@ public class Tests
 	{
 		var dialog = Show(new FrmBytbilComSetting(Program.LoadSession()));
 		var shown = new List<string>();
-		using var timer = new System.Windows.Forms.Timer { Interval = 100, Enabled = true };
-		timer.Tick += (sender, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => { shown.Add(f.Text); f.Close(); });
+		using var timer = OnModal(form => { shown.Add(form.Text); form.Close(); });
 		Text(dialog, "IntervalNextPageMin", "x");
 		dialog.AcceptButton.PerformClick();
 		Assert.Equal(DialogResult.None, dialog.DialogResult);
